@@ -1,0 +1,68 @@
+using UnityEngine;
+
+public class RayCast : MonoBehaviour {
+	private origens org;
+	private BoxCollider _boxCollider;
+	private Transform _transforms;
+	public static bool goBack;
+	int numberOfRays = 3;
+	float SkinMask = 0.5f;
+	public float frontSensorStartPoint=5f;
+	public float frontSensorSideDis = 5f;
+	void Start () {
+		goBack = false;
+	}
+	void FixedUpdate(){
+		Transform _tmp = this.transform;
+		// _tmp is this.transform itself, so this assignment rotates the real object each physics
+		// step; it does not move a separate sensor.
+		_tmp.forward = (_tmp.forward) + (this.transform.forward * frontSensorStartPoint);
+		Debug.DrawRay (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward,Color.blue);
+		RaycastHit hit;
+		// The ray starts 1 unit above the pivot and reaches 5 units; only a hit on an object
+		// tagged "goBack" sets the flag.
+		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
+			goBack = true;
+		
+		// goBack is static and is only ever set to true here, so once any sensor trips it, it
+		// stays set until some RayCast Start runs again.
+		_tmp.right = (_tmp.right) + (this.transform.right * frontSensorSideDis);
+		Debug.DrawRay (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward,Color.red);
+		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
+			goBack = true;
+
+	}
+	/// <summary>
+	/// The three origins are points on the box's max-z face: one at mid-height on the min-x edge,
+	/// one at mid-height on the max-x edge, and the centre between them.
+	/// </summary>
+	private void calculateRayOrigion(){
+		
+		_boxCollider = GetComponent<BoxCollider> ();
+		Vector3 max = _boxCollider.bounds.max;
+		Vector3 min = _boxCollider.bounds.min;
+
+		Vector3 un = new Vector3 (min.x, min.y, max.z);
+		Vector3 dn = new Vector3 (max.x, min.y, max.z);
+
+		Vector3 du = new Vector3 (max.x, max.y, max.z);
+		Vector3 uu = new Vector3 (min.x, max.y, max.z);
+
+		Vector3 originPointUp = (un + uu) / 2; 
+		org.firsrtOrigen = originPointUp;
+
+		Vector3 originPointDown = (dn + du) / 2; 
+		org.SecendOrigen = originPointDown;
+
+		Vector3 originPointMid = (originPointUp + originPointDown) / 2; 
+		org.thridOrigen = originPointMid;
+
+
+
+	}
+	private struct origens{
+		public Vector3 firsrtOrigen;
+		public Vector3 SecendOrigen;
+		public Vector3 thridOrigen;
+	}
+}
