@@ -154,7 +154,8 @@ public class GameManager : MonoBehaviour {
 
 	public void  reSpwnPollice(Vector3 pos,GameObject evilPoliceCar){
 
-	
+		evilPoliceCar.transform.position = pos;
+		evilPoliceCar.SetActive (true);
 	}
 
 
@@ -194,8 +195,8 @@ public class GameManager : MonoBehaviour {
 
 	IEnumerator starIncrease(){
 
-		// Stars go from 1 to 6, shown at 0, 20, 40, 60, 80 and 100 s.
-		while (starCount < 6) {
+		// Stars go from 1 to 5, shown at 0, 20, 40, 60 and 80 s.
+		while (starCount < 5) {
 			starCount++;
 			Uic.setStar (starCount);
 			yield return new WaitForSeconds (20);

@@ -32,6 +32,7 @@ public class MyCarController : MonoBehaviour
         // A lowered centre of mass makes the car less prone to tipping.
         _rigidBody.centerOfMass = new Vector3(0, -0.9f, 0);
         setPosition(WheelsTransforms);
+        initializeTyers();
     }
 
     private void FixedUpdate()
@@ -81,7 +82,7 @@ public class MyCarController : MonoBehaviour
         // angle applies. At 25 m/s with the default 50 the angle is midway.
         float a = _rigidBody.velocity.magnitude / lowestSteerAtSpeed;
         float steeringAngle = Mathf.Lerp(parameter.MinSpeedSteerAngel, parameter.MaxSpeedSteerAngel, a);
-        steeringAngle *= Input.GetAxis("Horizontal");
+        steeringAngle *= Input.GetAxis("Horizontal") + (UIController.isRight ? 1 : 0) - (UIController.isLeft ? 1 : 0);
 
         wheelCollider[0].steerAngle = steeringAngle;
         wheelCollider[1].steerAngle = steeringAngle;
@@ -120,6 +121,14 @@ public class MyCarController : MonoBehaviour
             setSlip(0.08f, 0.08f);
 
         }
+        else
+        {
+            foreach (WheelCollider wheel in wheelCollider)
+            {
+                wheel.brakeTorque = 0;
+            }
+            setSlip(newForwordFriction, newSideFriction);
+        }
 
         // Copies wheel 1's stiffness to every wheel; while braking that is the 0.08 just set.
         setSlip(wheelCollider[1].forwardFriction.stiffness, wheelCollider[1].sidewaysFriction.stiffness);
@@ -135,6 +144,8 @@ public class MyCarController : MonoBehaviour
 
     void initializeTyers()
     {
+        newForwordFriction = wheelCollider[1].forwardFriction.stiffness;
+        newSideFriction = wheelCollider[1].sidewaysFriction.stiffness;
     }
 
     void setSlip(float currentFF, float currentSF)

@@ -24,8 +24,7 @@ public class RayCast : MonoBehaviour {
 		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
 			goBack = true;
 		
-		// goBack is static and is only ever set to true here, so once any sensor trips it, it
-		// stays set until some RayCast Start runs again.
+		// goBack is static; TrafficeAI clears it when it turns back.
 		_tmp.right = (_tmp.right) + (this.transform.right * frontSensorSideDis);
 		Debug.DrawRay (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward,Color.red);
 		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward, out hit, 5)&&hit.collider.gameObject.tag=="goBack")

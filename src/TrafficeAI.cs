@@ -27,6 +27,10 @@ public class TrafficeAI : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		if (RayCast.goBack) {
+			RayCast.goBack = false;
+			swapPos ();
+		}
 	}
 	void OnCollisionEnter(Collision other){
 

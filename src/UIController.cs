@@ -74,6 +74,7 @@ public class UIController : MonoBehaviour {
 		gameObject.transform.GetChild (10).gameObject.SetActive (true);
 		GM.pauseGame ();
 		dc.setGM (GM);
+		dc.setUI (this);
 	}
 	public void disableButton(){
 		for (int i = 0; i < 4; i++)
@@ -84,7 +85,7 @@ public class UIController : MonoBehaviour {
 			transform.GetChild (i).gameObject.SetActive (true);
 	}
 	/// <summary>
-	/// Stars start at child index 4, so i counts from 0.
+	/// Stars are children 5 to 9, so i counts from 1 to 5.
 	/// </summary>
 	public void setStar(int i){
 		transform.GetChild (i+4).gameObject.SetActive (true);

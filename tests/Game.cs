@@ -16,4 +16,87 @@ public class Game : Play {
 		AssertAt (10, -0.2f, 0, Car ().transform.position);
 		AssertAt (-8, 10, -60, Find<Camera> ("Main Camera").transform.position);
 	}
+
+	[Fact]
+	public void OneMoreStarEveryTwentySecondsAndThePausePanelStaysHidden () {
+		Load (2, 20.1f);
+		Assert.Equal (new[] { true, true, false }, new[] { 5, 6, 7 }.Select (i => Child ("UI", i).activeSelf));
+		Engine.Run (80.4f);
+		Assert.All (Enumerable.Range (5, 5), i => Assert.True (Child ("UI", i).activeSelf));
+		Assert.False (Child ("UI", 10).activeSelf);
+	}
+
+	[Fact]
+	public void DrivingSteeringAndTheHandbrake () {
+		Load (2, 2.1f);
+		MyCarController car = Car ().GetComponent<MyCarController> ();
+		Input.Set ("Vertical", 1);
+		Input.Set ("Horizontal", 1);
+		Engine.Run (0.02f);
+		Assert.All (car.wheelCollider, w => Assert.Equal (300, w.motorTorque));
+		Assert.Equal (new float[] { 30, 30, 0, 0 }, car.wheelCollider.Select (w => w.steerAngle));
+		Assert.Equal (30, car.WheelsTransforms [1].localEulerAngles.y, 3);
+		Assert.All (car.WheelsTransforms, t => Assert.Equal (0.41f, t.position.y, 3));
+		Input.Set ("Jump", 1);
+		Engine.Run (0.02f);
+		Assert.All (car.wheelCollider, w => Assert.Equal ((100000f, 0f, 0.08f, 0.08f), (w.brakeTorque, w.motorTorque, w.forwardFriction.stiffness, w.sidewaysFriction.stiffness)));
+		Input.Set ("Jump", 0);
+		Engine.Run (0.02f);
+		Assert.All (car.wheelCollider, w => Assert.Equal ((0f, 300f, 1f, 1f), (w.brakeTorque, w.motorTorque, w.forwardFriction.stiffness, w.sidewaysFriction.stiffness)));
+	}
+
+	[Fact]
+	public void OnScreenButtonsSteerTheFrontWheels () {
+		Load (2, 2.1f);
+		UIController ui = Find<UIController> ("UI");
+		WheelCollider[] wheels = Car ().GetComponent<MyCarController> ().wheelCollider;
+		ui.btnDownLeft ();
+		Engine.Run (0.02f);
+		Assert.Equal (-30, wheels [0].steerAngle);
+		ui.btnUp ();
+		ui.btnDownRight ();
+		Engine.Run (0.02f);
+		Assert.Equal (30, wheels [1].steerAngle);
+		ui.btnUp ();
+		Engine.Run (0.02f);
+		Assert.Equal (0, wheels [0].steerAngle);
+	}
+
+	[Fact]
+	public void DialogButtonsLeaveOrResume () {
+		Load (2, 0.1f);
+		Find<DailogController> ("Dialog").btnHome ("dailogIn");
+		Engine.Run (0.02f);
+		Assert.Equal (0, Application.loadedLevel);
+		Load (2, 0.1f);
+		Find<DailogController> ("Dialog").btnReset ("dailogIn");
+		Engine.Run (0.02f);
+		Assert.Equal (1, Application.loadedLevel);
+		Load (2, 0.1f);
+		Find<DailogController> ("Dialog").resetGamePnl ("dailogIn");
+		Engine.Run (1.4f);
+		Assert.Equal (2, Application.loadedLevel);
+		Engine.Run (0.1f);
+		Assert.Equal (1, Application.loadedLevel);
+		Load (2, 0.1f);
+		Find<UIController> ("UI").btnPause ();
+		Find<DailogController> ("Dialog").tbnResume ("dailogIn");
+		Assert.Equal (1, Time.timeScale);
+		Assert.True (Child ("UI", 0).activeSelf);
+	}
+
+	[Fact]
+	public void RespawnsPutTheCarAndAPoliceCarInPlace () {
+		Load (2, 2.1f);
+		GameManager manager = Object.FindObjectOfType<GameManager> ();
+		manager.generatePlayer (new Vector3 (5, 0, 5));
+		Engine.Run (0.9f);
+		AssertAt (10, -0.2f, 0, Car ().transform.position);
+		Engine.Run (0.2f);
+		AssertAt (5, 0, 5, Car ().transform.position);
+		GameObject police = Police () [5];
+		manager.reSpwnPollice (new Vector3 (-5, 0, 5), police);
+		Assert.True (police.activeSelf);
+		AssertAt (-5, 0, 5, police.transform.position);
+	}
 }
