@@ -10,6 +10,8 @@ Application.LoadLevel (0);
 string line;
 while (!Application.quit && (line = Console.ReadLine ()) != null) {
 	string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+	if (words.Length == 0)
+		continue;
 	try {
 		switch (words [0]) {
 		case "click":

@@ -67,4 +67,14 @@ public abstract class Play {
 	protected static void AssertAt (float x, float y, float z, Vector3 position) {
 		Assert.Equal (new Vector3 (x, y, z).ToString (), position.ToString ());
 	}
+
+	/// <summary>
+	/// Drives the police car off, then into the other object, so that their boxes meet anew.
+	/// </summary>
+	protected static void Ram (GameObject police, GameObject other) {
+		police.transform.position = other.transform.position + new Vector3 (50, 0, 0);
+		Engine.Run (0.02f);
+		police.transform.position = other.transform.position;
+		Engine.Run (0.02f);
+	}
 }
