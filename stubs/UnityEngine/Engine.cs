@@ -21,7 +21,7 @@ namespace UnityEngine {
 		static List<Routine> routines = new List<Routine> ();
 		static List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>> ();
 		static List<Tuple<BoxCollider, BoxCollider>> touching = new List<Tuple<BoxCollider, BoxCollider>> ();
-		static Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo> ();
+		static Dictionary<Tuple<Type, string>, MethodInfo> messages = new Dictionary<Tuple<Type, string>, MethodInfo> ();
 
 		class Routine {
 			public MonoBehaviour owner;
@@ -114,7 +114,7 @@ namespace UnityEngine {
 		/// is written to the console and the frame goes on, as in Unity.
 		/// </summary>
 		static object Call (Behaviour b, string message, params object[] args) {
-			string key = b.GetType ().FullName + "." + message;
+			Tuple<Type, string> key = Tuple.Create (b.GetType (), message);
 			if (!messages.TryGetValue (key, out MethodInfo m))
 				messages [key] = m = b.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			try {
