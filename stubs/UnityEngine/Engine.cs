@@ -21,7 +21,7 @@ namespace UnityEngine {
 		static List<Routine> routines = new List<Routine> ();
 		static List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>> ();
 		static List<Tuple<BoxCollider, BoxCollider>> touching = new List<Tuple<BoxCollider, BoxCollider>> ();
-		static Dictionary<Tuple<Type, string>, MethodInfo> messages = new Dictionary<Tuple<Type, string>, MethodInfo> ();
+		static Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo> ();
 
 		class Routine {
 			public MonoBehaviour owner;
@@ -65,7 +65,7 @@ namespace UnityEngine {
 			}
 		}
 
-		internal static IEnumerable<T> Live<T> () {
+		internal static List<T> Live<T> () {
 			return objects.Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<T> ()).ToList ();
 		}
 
@@ -114,7 +114,7 @@ namespace UnityEngine {
 		/// is written to the console and the frame goes on, as in Unity.
 		/// </summary>
 		static object Call (Behaviour b, string message, params object[] args) {
-			Tuple<Type, string> key = Tuple.Create (b.GetType (), message);
+			(Type, string) key = (b.GetType (), message);
 			if (!messages.TryGetValue (key, out MethodInfo m))
 				messages [key] = m = b.GetType ().GetMethod (message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			try {
@@ -150,7 +150,7 @@ namespace UnityEngine {
 		/// trigger messages where either is a trigger, else the collision messages.
 		/// </summary>
 		static void PhysicsStep () {
-			List<BoxCollider> boxes = Live<BoxCollider> ().ToList ();
+			List<BoxCollider> boxes = Live<BoxCollider> ();
 			List<Tuple<BoxCollider, BoxCollider>> now = new List<Tuple<BoxCollider, BoxCollider>> ();
 			for (int i = 0; i < boxes.Count; i++)
 				for (int j = i + 1; j < boxes.Count; j++)
