@@ -51,16 +51,19 @@ public class DailogController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Loads scene 0 straight away, so the panel's close animation is cut off.
+	/// Loads scene 0 straight away, so the panel's close animation is cut off. Time runs again first,
+	/// since a pause would outlive the load.
 	/// </summary>
 	public void  btnHome(string pnlName){
 	Debug.Log ("buttton pressed");
 		playAnimation (pnlName,false);
+		Time.timeScale = 1;
 		Application.LoadLevel (0);
 	}
 
 	public void btnReset(string pName){
 		playAnimation (pName,false);
+		Time.timeScale = 1;
 		Application.LoadLevel (1);
 	}
 
@@ -113,10 +116,12 @@ public class DailogController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Waits 1.5 s so the close animation can play first. The wait runs on scaled time.
+	/// Waits 1.5 s so the close animation can play first. The wait runs on scaled time, so time runs
+	/// again first.
 	/// </summary>
 	public void resetGamePnl(string pnlName){
 		playAnimation (pnlName, false);
+		Time.timeScale = 1;
 		StartCoroutine (rePlayCo ());
 
 	}

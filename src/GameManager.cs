@@ -163,7 +163,7 @@ public class GameManager : MonoBehaviour {
 
 	IEnumerator reSpawnPoliceCo(){
 		if (!isMobiDestroy) {
-			while (EvilPoliceCount < EvilPolice.Length - 1) {
+			while (!isMobiDestroy && EvilPoliceCount < EvilPolice.Length - 1) {
 
 				yield return new WaitForSeconds (2f);
 
@@ -238,6 +238,8 @@ public class GameManager : MonoBehaviour {
 
 		for (int a = 0; a < EvilPolice.Length - 1; a++) {
 			if (EvilPolice [a].activeSelf) {
+				// Every target is the player car until now, so each car gets its own to scatter to.
+				EvilPolice [a].GetComponent <AIPath>().target = new GameObject ("target").transform;
 				EvilPolice [a].GetComponent <AIPath>().target.position = new Vector3(posX[Random.Range(0,posX.Length-1)],0,a + posZ[Random.Range(0,posZ.Length-1)]);
 			}
 		}

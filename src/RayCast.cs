@@ -14,20 +14,19 @@ public class RayCast : MonoBehaviour {
 	}
 	void FixedUpdate(){
 		Transform _tmp = this.transform;
-		// _tmp is this.transform itself, so this assignment rotates the real object each physics
-		// step; it does not move a separate sensor.
-		_tmp.forward = (_tmp.forward) + (this.transform.forward * frontSensorStartPoint);
+		// _tmp is this.transform itself, so the sensor directions are kept apart from its rotation.
+		Vector3 front = (_tmp.forward) + (this.transform.forward * frontSensorStartPoint);
 		Debug.DrawRay (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward,Color.blue);
 		RaycastHit hit;
 		// The ray starts 1 unit above the pivot and reaches 5 units; only a hit on an object
 		// tagged "goBack" sets the flag.
-		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
+		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), front, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
 			goBack = true;
 		
 		// goBack is static; TrafficeAI clears it when it turns back.
-		_tmp.right = (_tmp.right) + (this.transform.right * frontSensorSideDis);
-		Debug.DrawRay (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward,Color.red);
-		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
+		Vector3 side = (_tmp.right) + (this.transform.right * frontSensorSideDis);
+		Debug.DrawRay (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), side,Color.red);
+		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), side, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
 			goBack = true;
 
 	}

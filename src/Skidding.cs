@@ -31,7 +31,7 @@ public class Skidding : MonoBehaviour {
 	/// Runs every frame and always creates a new mesh object, even when the wheel is not skidding.
 	/// </summary>
 	void WheelsMarkMesh(){
-		_wheelColliders.GetGroundHit (out wHit);
+		bool grounded = _wheelColliders.GetGroundHit (out wHit);
 		GameObject go= new GameObject ("wheelsMarks");
 		go.AddComponent<MeshRenderer> ();
 		go.AddComponent<MeshFilter> ();
@@ -73,9 +73,13 @@ public class Skidding : MonoBehaviour {
 			go.GetComponent<MeshFilter> ().mesh = m;
 			go.GetComponent<Renderer> ().material = skiddMat;
 			go.AddComponent<AutoDestroy> ();
-		// The mark is kept only while the wheel is on a surface tagged "showSkid"; with no ground
-		// contact it is kept as well.
-		if (wHit.collider && wHit.collider.gameObject.tag!="showSkid"&&go)
+			// A mesh is not destroyed with its mark, so it goes after the mark's second.
+			Destroy (m, 1f);
+		// The mark is kept only while the wheel is on a surface tagged "showSkid". With no ground
+		// contact the strip starts again where the wheel lands.
+		if (!grounded)
+			skiding = 0;
+		if ((!grounded || wHit.collider && wHit.collider.gameObject.tag!="showSkid")&&go)
 			Destroy (go);
 		
 	}

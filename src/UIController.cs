@@ -6,8 +6,7 @@ public class UIController : MonoBehaviour {
 	private DailogController dc;
 
 	/// <summary>
-	/// These statics are shared across all instances and scene loads; Start resets only time,
-	/// rotations and direction.
+	/// These statics are shared across all instances and scene loads; Start resets them all.
 	/// </summary>
 	public static int direction;
 	public static bool isRight=false;
@@ -33,6 +32,8 @@ public class UIController : MonoBehaviour {
 		myTime = 0;
 		rotations = 0;
 		direction = 0;
+		isLeft = false;
+		isRight = false;
 		dc = FindObjectOfType<DailogController> ();
 		GM = FindObjectOfType<GameManager> ();
 		GM.setDC (dc);

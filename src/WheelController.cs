@@ -17,7 +17,7 @@ public class WheelController: MonoBehaviour {
 		// The wheel is placed on the ground hit point when ground is within 0.8 units below;
 		// otherwise it follows this object.
 		if (Physics.Raycast (transform.position, Vector3.down, out _raycast, 0.8f)) {
-			_transform.position =  new Vector3(_raycast.point.x,transform.position.y-_raycast.point.y,_raycast.point.z);
+			_transform.position =  new Vector3(_raycast.point.x,_raycast.point.y,_raycast.point.z);
 		}
 		else{
 			_transform.position = GetComponent<Transform> ().transform.position;

@@ -67,14 +67,17 @@ public class Game : Play {
 	[Fact]
 	public void DialogButtonsLeaveOrResume () {
 		Load (2, 0.1f);
+		Find<UIController> ("UI").btnPause ();
 		Find<DailogController> ("Dialog").btnHome ("dailogIn");
 		Engine.Run (0.02f);
-		Assert.Equal (0, Application.loadedLevel);
+		Assert.Equal ((0, 1f), (Application.loadedLevel, Time.timeScale));
 		Load (2, 0.1f);
+		Find<UIController> ("UI").btnPause ();
 		Find<DailogController> ("Dialog").btnReset ("dailogIn");
 		Engine.Run (0.02f);
-		Assert.Equal (1, Application.loadedLevel);
+		Assert.Equal ((1, 1f), (Application.loadedLevel, Time.timeScale));
 		Load (2, 0.1f);
+		Find<UIController> ("UI").btnPause ();
 		Find<DailogController> ("Dialog").resetGamePnl ("dailogIn");
 		Engine.Run (1.4f);
 		Assert.Equal (2, Application.loadedLevel);

@@ -10,6 +10,12 @@ public class World : Play {
 		Assert.True (traffic.position.x > 50 && traffic.forward.x > 0.99f);
 		Engine.Run (4);
 		Assert.True (traffic.position.x < 88 && traffic.forward.x < -0.99f);
+		GameObject.Find ("GoBack").transform.position = traffic.position + traffic.right * 4.5f + Vector3.up;
+		Engine.Run (0.04f);
+		Assert.True (traffic.forward.x > 0.99f);
+		traffic.rotation = Quaternion.Euler (10, 90, 5);
+		Engine.Run (0.02f);
+		AssertAt (10, 90, 5, traffic.eulerAngles);
 	}
 
 	[Fact]
@@ -52,6 +58,15 @@ public class World : Play {
 		Car ().transform.position = new Vector3 (10, -0.2f, 50);
 		Engine.Run (1.1f);
 		Assert.DoesNotContain ("wheelsMarks", Engine.Show ());
+		Car ().transform.position = new Vector3 (10, 20, 0);
+		Engine.Run (0.02f);
+		Assert.DoesNotContain ("wheelsMarks", Engine.Show ());
+		Car ().transform.position = new Vector3 (10, -0.2f, 0);
+		Engine.Run (0.02f);
+		Mesh mark = GameObject.Find ("wheelsMarks").GetComponent<MeshFilter> ().mesh;
+		Assert.All (mark.vertices, v => Assert.InRange (v.x, 8, 12));
+		Engine.Run (1.1f);
+		Assert.False (mark);
 	}
 
 	[Fact]
@@ -60,7 +75,7 @@ public class World : Play {
 		Transform traffic = Object.FindObjectOfType<TrafficeAI> ().transform, wheel = traffic.GetChild (0), tyre = wheel.GetChild (0);
 		traffic.position = new Vector3 (40, 2, -40);
 		Engine.Run (0.02f);
-		AssertAt (wheel.position.x, wheel.position.y - 2, wheel.position.z, tyre.position);
+		AssertAt (wheel.position.x, 2, wheel.position.z, tyre.position);
 		traffic.position = new Vector3 (40, 10, -40);
 		Engine.Run (0.02f);
 		AssertAt (wheel.position.x, wheel.position.y, wheel.position.z, tyre.position);

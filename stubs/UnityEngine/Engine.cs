@@ -194,7 +194,9 @@ namespace UnityEngine {
 				c.gameObject.components.Remove (c);
 				return;
 			}
-			GameObject o = (GameObject)obj;
+			GameObject o = obj as GameObject;
+			if (o == null)
+				return;
 			objects.Remove (o);
 			o.transform.SetParent (null);
 			foreach (Transform child in o.transform.children.ToList ())
