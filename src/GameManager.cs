@@ -112,7 +112,7 @@ public class GameManager : MonoBehaviour {
 	IEnumerator SelectStage(){
 		// The integer Random.Range excludes the max, so every stage index can be picked.
 		int i = Random.Range (0, Stages.Length);
-		Instantiate (Stages [i].gameObject, new Vector3 (0, 0, 0), Quaternion.identity);
+		Instantiate (Stages [i], Vector3.zero, Quaternion.identity);
 
 		yield return new WaitForSeconds (2f);
 		// playerCar stays null until this line, and the check in Update covers that gap.

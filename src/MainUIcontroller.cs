@@ -35,14 +35,14 @@ public class MainUIcontroller : MonoBehaviour {
 
 		// Fixed hierarchy path: under panel 0, child 2 holds the icons. Its child 2 is the music
 		// icon and child 1 is the sound icon. Reordering these children breaks the lookup.
-		musicS = transform.GetChild (0).transform.GetChild (2).transform.GetChild (2).GetComponent<Image> ();
-		soundS = transform.GetChild (0).transform.GetChild (2).transform.GetChild (1).GetComponent<Image>();
+		musicS = transform.GetChild (0).GetChild (2).GetChild (2).GetComponent<Image> ();
+		soundS = transform.GetChild (0).GetChild (2).GetChild (1).GetComponent<Image>();
 
 		isSoundPlaying = true;
 
 		ExitAn = transform.GetChild (1).GetComponent<Animator>();
 		playAnimation (AnimationName, true);
-		source = GetComponent <AudioSource>() as AudioSource;
+		source = GetComponent <AudioSource>();
 		source.Play ();
 
 		isPlayMusic = true;

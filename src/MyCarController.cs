@@ -102,13 +102,13 @@ public class MyCarController : MonoBehaviour
             {
                 wheelCurrentPoition[i] = wheelCollider[i].transform.position - wheelCollider[i].transform.up * wheelCollider[i].suspensionDistance;
             }
-            WheelsTransforms[i].transform.position = wheelCurrentPoition[i];
+            WheelsTransforms[i].position = wheelCurrentPoition[i];
         }
     }
     public void handBrake()
     {
-        bool isHandBraking = (Input.GetButton("Jump") == true ? true : false);
-        if (isHandBraking == true)
+        bool isHandBraking = Input.GetButton("Jump");
+        if (isHandBraking)
         {
             brakeHandler(0, handBrakeVale);
             if (CurrentSpeed == 0)

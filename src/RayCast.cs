@@ -13,20 +13,19 @@ public class RayCast : MonoBehaviour {
 		goBack = false;
 	}
 	void FixedUpdate(){
-		Transform _tmp = this.transform;
-		// _tmp is this.transform itself, so the sensor directions are kept apart from its rotation.
-		Vector3 front = (_tmp.forward) + (this.transform.forward * frontSensorStartPoint);
-		Debug.DrawRay (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), _tmp.forward,Color.blue);
+		// The sensor directions are locals, so the car's rotation is left alone.
+		Vector3 front = transform.forward + transform.forward * frontSensorStartPoint;
+		Debug.DrawRay (transform.position + Vector3.up, transform.forward,Color.blue);
 		RaycastHit hit;
 		// The ray starts 1 unit above the pivot and reaches 5 units; only a hit on an object
 		// tagged "goBack" sets the flag.
-		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), front, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
+		if (Physics.Raycast (transform.position + Vector3.up, front, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
 			goBack = true;
 		
 		// goBack is static; TrafficeAI clears it when it turns back.
-		Vector3 side = (_tmp.right) + (this.transform.right * frontSensorSideDis);
-		Debug.DrawRay (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), side,Color.red);
-		if (Physics.Raycast (new Vector3(_tmp.position.x,_tmp.position.y+1,_tmp.position.z), side, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
+		Vector3 side = transform.right + transform.right * frontSensorSideDis;
+		Debug.DrawRay (transform.position + Vector3.up, side,Color.red);
+		if (Physics.Raycast (transform.position + Vector3.up, side, out hit, 5)&&hit.collider.gameObject.tag=="goBack")
 			goBack = true;
 
 	}

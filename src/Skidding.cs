@@ -41,10 +41,10 @@ public class Skidding : MonoBehaviour {
 			// The first quad is zero-length because both pairs sit at the same contact point; it
 			// only seeds lastPosition for the next frame.
 			if (skiding == 0) {
-				v [0] = wHit.point + (Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z)) * new Vector3 (tyerWidth, 0.1f, 0);
-				v [1] = wHit.point + (Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z)) * new Vector3 (-tyerWidth, 0.1f, 0);
-				v [2] = wHit.point + (Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z)) * new Vector3 (-tyerWidth, 0.1f, 0);
-				v [3] = wHit.point + (Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z)) * new Vector3 (tyerWidth, 0.1f, 0);
+				v [0] = wHit.point + transform.rotation * new Vector3 (tyerWidth, 0.1f, 0);
+				v [1] = wHit.point + transform.rotation * new Vector3 (-tyerWidth, 0.1f, 0);
+				v [2] = wHit.point + transform.rotation * new Vector3 (-tyerWidth, 0.1f, 0);
+				v [3] = wHit.point + transform.rotation * new Vector3 (tyerWidth, 0.1f, 0);
 
 				lastPosition [0] = v [2];
 				lastPosition [1] = v [3];
@@ -54,8 +54,8 @@ public class Skidding : MonoBehaviour {
 				// points swapped so the strip keeps the same winding.
 				v [0] = lastPosition [1];
 				v [1] = lastPosition [0];
-				v [2] = wHit.point + (Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z)) * new Vector3 (-tyerWidth, 0.1f, 0);
-				v [3] = wHit.point + (Quaternion.Euler (transform.eulerAngles.x, transform.eulerAngles.y, transform.eulerAngles.z)) * new Vector3 (tyerWidth, 0.1f, 0);
+				v [2] = wHit.point + transform.rotation * new Vector3 (-tyerWidth, 0.1f, 0);
+				v [3] = wHit.point + transform.rotation * new Vector3 (tyerWidth, 0.1f, 0);
 
 				lastPosition [0] = v [2];
 				lastPosition [1] = v [3];

@@ -17,10 +17,10 @@ public class WheelController: MonoBehaviour {
 		// The wheel is placed on the ground hit point when ground is within 0.8 units below;
 		// otherwise it follows this object.
 		if (Physics.Raycast (transform.position, Vector3.down, out _raycast, 0.8f)) {
-			_transform.position =  new Vector3(_raycast.point.x,_raycast.point.y,_raycast.point.z);
+			_transform.position =  _raycast.point;
 		}
 		else{
-			_transform.position = GetComponent<Transform> ().transform.position;
+			_transform.position = transform.position;
 
 		}
 	}
