@@ -42,8 +42,8 @@ public class CarManager : MonoBehaviour,IReciveDamage {
 	/// Damage applies only while hits remain above zero, and a count of zero stays zero. Below 5
 	/// both smoke effects show, so smoke needs at least two entries.
 	/// </summary>
-	public void reciveDamage(int a){
-		carHits = carHits > 0 ? carHits - a : 0;
+	public void reciveDamage(int damage){
+		carHits = carHits > 0 ? carHits - damage : 0;
 		if (carHits < 5) {
 			smoke [0].gameObject.SetActive (true);
 			smoke [1].gameObject.SetActive (true);

@@ -80,7 +80,7 @@ public class GameManager : MonoBehaviour {
 			if (!playerCar.activeSelf && !callOneTime) {
 				AdsManager.Instance.ShowHeyzapInterstitial ();
 				AdsManager.Instance.ShowBanner ();
-				cFollow.setTarget (getEvilPoliceTransforms ());
+				cFollow.setTarget (getActiveEvilPolice ());
 				evilPoliceSeprate ();
 				dc.SetScore ((int)UIController.myTime);
 				dc.gameObject.SetActive (true);
@@ -182,8 +182,8 @@ public class GameManager : MonoBehaviour {
 	}
 
 
-	void  generatePolice(int i){
-		for( int a = 0; a < i; a++){
+	void  generatePolice(int count){
+		for( int a = 0; a < count; a++){
 			EvilPolice [EvilPoliceCount].transform.position = new Vector3 (playerCar.transform.position.x + 20, 0, playerCar.transform.position.z);
 
 			EvilPolice [EvilPoliceCount].GetComponent<AIPath> ().target = playerCar.transform; 
@@ -266,7 +266,7 @@ public class GameManager : MonoBehaviour {
 	/// Gives the camera the first active police car. If none is active, it creates an empty
 	/// "followMe" object so the camera still has a target.
 	/// </summary>
-	GameObject getEvilPoliceTransforms(){
+	GameObject getActiveEvilPolice(){
 
 		for (int a = 0; a < EvilPolice.Length - 1; a++) {
 			if (EvilPolice [a].activeSelf) {

@@ -1,6 +1,6 @@
 public interface IReciveDamage  {
 	/// <summary>
-	/// a is the amount of damage; PoliceAI always sends 1.
+	/// The amount of damage; PoliceAI always sends 1.
 	/// </summary>
-	void reciveDamage (int a);
+	void reciveDamage (int damage);
 }

@@ -14,10 +14,10 @@ public class MainUIcontroller : MonoBehaviour {
 	Sprite[] MusicSprite;
 
 	bool isPlayMusic;
-	Image musicS;
+	Image musicIcon;
 
 	AudioListener _audioListner;
-	Image soundS;
+	Image soundIcon;
 	bool isSoundPlaying;
 
 	string AnimationName = "MainIn";
@@ -35,8 +35,8 @@ public class MainUIcontroller : MonoBehaviour {
 
 		// Fixed hierarchy path: under panel 0, child 2 holds the icons. Its child 2 is the music
 		// icon and child 1 is the sound icon. Reordering these children breaks the lookup.
-		musicS = transform.GetChild (0).GetChild (2).GetChild (2).GetComponent<Image> ();
-		soundS = transform.GetChild (0).GetChild (2).GetChild (1).GetComponent<Image>();
+		musicIcon = transform.GetChild (0).GetChild (2).GetChild (2).GetComponent<Image> ();
+		soundIcon = transform.GetChild (0).GetChild (2).GetChild (1).GetComponent<Image>();
 
 		isSoundPlaying = true;
 
@@ -92,11 +92,11 @@ public class MainUIcontroller : MonoBehaviour {
 		isPlayMusic = !isPlayMusic;
 		if(isPlayMusic){
 			// Sprite 0 is shown while music plays and sprite 1 while it is muted.
-			musicS.sprite = MusicSprite [0];
+			musicIcon.sprite = MusicSprite [0];
 		}
 		if( !isPlayMusic){
 
-			musicS.sprite = MusicSprite [1];
+			musicIcon.sprite = MusicSprite [1];
 
 		}
 			// Mutes only this menu source, while sound() controls the global volume.
@@ -111,14 +111,14 @@ public class MainUIcontroller : MonoBehaviour {
 		isSoundPlaying = !isSoundPlaying;
 
 		if (isSoundPlaying) {
-			soundS.sprite = SoundSprite [0];
+			soundIcon.sprite = SoundSprite [0];
 			// AudioListener.volume is global and outlives scene loads, so this setting also
 			// applies in the game scene.
 			AudioListener.volume = 1;
 
 		}
 		if (!isSoundPlaying) {
-			soundS.sprite = SoundSprite [1];
+			soundIcon.sprite = SoundSprite [1];
 			AudioListener.volume = 0;
 
 		}

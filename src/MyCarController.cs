@@ -47,9 +47,9 @@ public class MyCarController : MonoBehaviour
     {
         for (int i = 0; i < WheelsTransforms.Length; i++)
         {
-            Transform collider = WheelsTransforms[i];
+            Transform wheel = WheelsTransforms[i];
             // Degrees this frame, e.g. 120 rpm over 0.02 s gives 14.4.
-            collider.Rotate(wheelCollider[i].rpm / 60f * 360f * Time.deltaTime, 0f, 0f);
+            wheel.Rotate(wheelCollider[i].rpm / 60f * 360f * Time.deltaTime, 0f, 0f);
         }
 
         // Only indices 0 and 1 steer, matching Controller.
@@ -80,8 +80,8 @@ public class MyCarController : MonoBehaviour
         }
         // Lerp clamps this ratio to 0..1, so at or above lowestSteerAtSpeed m/s the max-speed
         // angle applies. At 25 m/s with the default 50 the angle is midway.
-        float a = _rigidBody.velocity.magnitude / lowestSteerAtSpeed;
-        float steeringAngle = Mathf.Lerp(parameter.MinSpeedSteerAngel, parameter.MaxSpeedSteerAngel, a);
+        float speedRatio = _rigidBody.velocity.magnitude / lowestSteerAtSpeed;
+        float steeringAngle = Mathf.Lerp(parameter.MinSpeedSteerAngel, parameter.MaxSpeedSteerAngel, speedRatio);
         steeringAngle *= Input.GetAxis("Horizontal") + (UIController.isRight ? 1 : 0) - (UIController.isLeft ? 1 : 0);
 
         wheelCollider[0].steerAngle = steeringAngle;
@@ -169,12 +169,12 @@ public class MyCarController : MonoBehaviour
         }
     }
 
-    void setPosition(Transform[] t)
+    void setPosition(Transform[] wheels)
     {
-        for (int i = 0; i < t.Length; i++)
+        for (int i = 0; i < wheels.Length; i++)
         {
-            Debug.Log(t[i].position);
-            wheelCurrentPoition[i] = t[i].position;
+            Debug.Log(wheels[i].position);
+            wheelCurrentPoition[i] = wheels[i].position;
         }
     }
 }

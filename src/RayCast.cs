@@ -39,27 +39,27 @@ public class RayCast : MonoBehaviour {
 		Vector3 max = _boxCollider.bounds.max;
 		Vector3 min = _boxCollider.bounds.min;
 
-		Vector3 un = new Vector3 (min.x, min.y, max.z);
-		Vector3 dn = new Vector3 (max.x, min.y, max.z);
+		Vector3 minXLow = new Vector3 (min.x, min.y, max.z);
+		Vector3 maxXLow = new Vector3 (max.x, min.y, max.z);
 
-		Vector3 du = new Vector3 (max.x, max.y, max.z);
-		Vector3 uu = new Vector3 (min.x, max.y, max.z);
+		Vector3 maxXHigh = new Vector3 (max.x, max.y, max.z);
+		Vector3 minXHigh = new Vector3 (min.x, max.y, max.z);
 
-		Vector3 originPointUp = (un + uu) / 2; 
-		org.firsrtOrigen = originPointUp;
+		Vector3 originPointMinX = (minXLow + minXHigh) / 2; 
+		org.firstOrigin = originPointMinX;
 
-		Vector3 originPointDown = (dn + du) / 2; 
-		org.SecendOrigen = originPointDown;
+		Vector3 originPointMaxX = (maxXLow + maxXHigh) / 2; 
+		org.secondOrigin = originPointMaxX;
 
-		Vector3 originPointMid = (originPointUp + originPointDown) / 2; 
-		org.thridOrigen = originPointMid;
+		Vector3 originPointMid = (originPointMinX + originPointMaxX) / 2; 
+		org.thirdOrigin = originPointMid;
 
 
 
 	}
 	private struct origens{
-		public Vector3 firsrtOrigen;
-		public Vector3 SecendOrigen;
-		public Vector3 thridOrigen;
+		public Vector3 firstOrigin;
+		public Vector3 secondOrigin;
+		public Vector3 thirdOrigin;
 	}
 }

@@ -12,14 +12,14 @@ public class Skidding : MonoBehaviour {
 
 	private RaycastHit Hit;
 
-	private WheelCollider _wheelColliders;
+	private WheelCollider _wheelCollider;
 
 	public static bool showSkidBool;
 	// Use this for initialization
 	void Start () {
 		showSkidBool = false;
 		lastPosition = new Vector3[2];
-		_wheelColliders = GetComponent<WheelCollider> ();
+		_wheelCollider = GetComponent<WheelCollider> ();
 
 	}
 	
@@ -31,7 +31,7 @@ public class Skidding : MonoBehaviour {
 	/// Runs every frame and always creates a new mesh object, even when the wheel is not skidding.
 	/// </summary>
 	void WheelsMarkMesh(){
-		bool grounded = _wheelColliders.GetGroundHit (out wHit);
+		bool grounded = _wheelCollider.GetGroundHit (out wHit);
 		GameObject go= new GameObject ("wheelsMarks");
 		go.AddComponent<MeshRenderer> ();
 		go.AddComponent<MeshFilter> ();

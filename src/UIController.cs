@@ -24,8 +24,8 @@ public class UIController : MonoBehaviour {
 	/// <summary>
 	/// Adds to the running total and shows it rounded to a whole number.
 	/// </summary>
-	public void setScoure(double i){
-		myTime += i;
+	public void setScoure(double deltaTime){
+		myTime += deltaTime;
 		score.text=myTime.ToString("f0");
 	}
 	void Start(){

@@ -13,11 +13,11 @@ public class WheelController: MonoBehaviour {
 	void FixedUpdate () {
 
 		
-		RaycastHit _raycast;
+		RaycastHit hit;
 		// The wheel is placed on the ground hit point when ground is within 0.8 units below;
 		// otherwise it follows this object.
-		if (Physics.Raycast (transform.position, Vector3.down, out _raycast, 0.8f)) {
-			_transform.position =  _raycast.point;
+		if (Physics.Raycast (transform.position, Vector3.down, out hit, 0.8f)) {
+			_transform.position =  hit.point;
 		}
 		else{
 			_transform.position = transform.position;
